@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Assets are read by string key, listed by GetAvailableAssetNames.
+    /// </summary>
+    internal interface ICustomNativeTemplateClient
+    {
+        string GetTemplateId();
+
+        byte[] GetImageByteArray(string key);
+
+        List<string> GetAvailableAssetNames();
+
+        string GetText(string key);
+
+        void PerformClick(string assetName);
+
+        void RecordImpression();
+    }
+}
