@@ -84,6 +84,7 @@ public static class Program
         Show();
         for (string line; !Engine.Quit && (line = Console.ReadLine()) != null && line != "exit";)
         {
+            var shown = Script;
             var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             var button = w.Length > 1 ? Script.GetType().GetMethod(w[1]) : null;
             if (w.Length > 1 && w[0] == "click" && button != null)
@@ -97,6 +98,8 @@ public static class Program
                 Engine.Run(float.Parse(w[1]));
             else
                 Console.WriteLine("Type: click NAME [N], key escape, wait S or exit");
+            // A scene loaded at the end of the last frame is shown after its first frame.
+            if (Script != shown) Engine.Frame();
             Show();
         }
     }
