@@ -86,8 +86,7 @@ public static class Program
         {
             var shown = Script;
             var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var button = w.Length > 1 ? Script.GetType().GetMethod(w[1]) : null;
-            if (w.Length > 1 && w[0] == "click" && button != null)
+            if (w.Length > 1 && w[0] == "click" && Script.GetType().GetMethod(w[1]) is { } button)
             {
                 button.Invoke(Script, w.Skip(2).Select(n => (object)int.Parse(n)).ToArray());
                 Engine.Frame();
