@@ -152,11 +152,11 @@ public class GameController : MonoBehaviour
 
         if (_Fail)
         {
-            Invoke("FailedLevel", 2f);
-
-            // The fail branch runs every frame, so this flag lets the fail sound play only once.
+            // The fail branch runs every frame, so this flag lets FailedLevel be scheduled and the
+            // fail sound play only once.
             if (first)
             {
+                Invoke("FailedLevel", 2f);
                 failAudio.Play();
                 first = false;
             }
