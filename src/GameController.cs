@@ -237,6 +237,7 @@ public class GameController : MonoBehaviour
     }
     public void Resume()
     {
+        CancelInvoke("eXTRA");
         _player.SetActive(true);
         Time.timeScale = 1f;
         pausepanel.SetActive(false);

@@ -60,6 +60,8 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour script, string method, float delay) => invokes.Add((clock + delay, script, method));
 
+        internal static void CancelInvoke(MonoBehaviour script, string method) => invokes.RemoveAll(i => i.script == script && i.method == method);
+
         static List<MonoBehaviour> Scripts() =>
             Objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(s => s.enabled).ToList();
     }
@@ -109,6 +111,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 
         public static void print(object message) => Console.WriteLine(message);
 

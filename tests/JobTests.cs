@@ -281,6 +281,11 @@ public class JobTests
         Assert.True(level._player.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.False(level.pausepanel.activeSelf);
+        // A resume within the second keeps the player shown.
+        level.Pause();
+        level.Resume();
+        Engine.Run(1.2f);
+        Assert.True(level._player.activeSelf);
     }
 
     [Fact]
