@@ -207,9 +207,12 @@ public class GameController : MonoBehaviour
     {
         AdsManager.Instance.ShowRewardedUnityADS();
         // This moves to the next level and then unlocks it. At level 3 it sets "level" to 4 and
-        // "level4" to 1.
-        PlayerPrefs.SetInt("level", PlayerPrefs.GetInt("level") + 1);
-        PlayerPrefs.SetInt("level" + PlayerPrefs.GetInt("level"), 1);
+        // "level4" to 1. The last level has no next one, so it is played again.
+        if (PlayerPrefs.GetInt("level") + 1 < AllBaskets.Length)
+        {
+            PlayerPrefs.SetInt("level", PlayerPrefs.GetInt("level") + 1);
+            PlayerPrefs.SetInt("level" + PlayerPrefs.GetInt("level"), 1);
+        }
         Application.LoadLevel(Application.loadedLevel);
     }
     public void Retry()

@@ -251,6 +251,10 @@ public class JobTests
         Assert.Equal(1, PlayerPrefs.GetInt("level4"));
         Assert.NotSame(level, Program.Script);
         Assert.Equal(1, Application.loadedLevel);
+        // The last level has no next one: it is played again.
+        Load<GameController>(1, 6).SkipLevel();
+        Engine.Run(0.1f);
+        Assert.Equal(6, PlayerPrefs.GetInt("level"));
     }
 
     [Fact]
