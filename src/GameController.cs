@@ -226,21 +226,21 @@ public class GameController : MonoBehaviour
         // Invoke runs on scaled time. At timeScale 0.001 its 0.001 s delay takes about one real
         // second, so the player is hidden only after the pause takes effect. A timeScale of 0
         // would stop it firing.
-        Invoke("eXTRA", 0.001f);
+        Invoke("HidePlayer", 0.001f);
         Time.timeScale = 0.001f;
         _pause = true;
         pausepanel.SetActive(true);
 
     }
 
-    void eXTRA()
+    void HidePlayer()
     {
          _player.SetActive(false);
 
     }
     public void Resume()
     {
-        CancelInvoke("eXTRA");
+        CancelInvoke("HidePlayer");
         _player.SetActive(true);
         Time.timeScale = 1f;
         pausepanel.SetActive(false);
